@@ -20,31 +20,31 @@ namespace MoArenas.arenas
         {
             try
             {
-                    MoArenas.Logger.LogMessage(string.Format("DOING BACKGROUND SHIT IN ROOM {0} (is trainline?: {1}", self.room.abstractRoom.name, self.room.abstractRoom.name == "trainline"));
-                    if (self.room.abstractRoom.name == "trainline")
+                MoArenas.Logger.LogMessage(string.Format("DOING BACKGROUND SHIT IN ROOM {0} (is trainline?: {1}", self.room.abstractRoom.name, self.room.abstractRoom.name == "trainline"));
+                if (self.room.abstractRoom.name == "trainline")
+                {
+                    Shader.SetGlobalFloat("_windDir", 1f);
+                    float num = 1600f;
+                    // Each draw moves the element 20 units to the right, and this is what
+                    // makes the scenery scroll.
+                    self.pos = new Vector2(self.pos.x + 20f, self.pos.y);
+                    Vector2 vector2 = self.pos + self.scene.sceneOrigo - self.scene.RoomToWorldPos(camPos);
+                    vector2.x += hDisplace - 8f;
+                    // Once the projected x passes 1600, the element is placed back so that it
+                    // projects to x = -100, which makes it re-enter from the left.
+                    if (((vector2 - self.scene.convergencePoint) / self.depth + self.scene.convergencePoint).x > num)
                     {
-                        Shader.SetGlobalFloat("_windDir", 1f);
-                        float num = 1600f;
-                        // Each draw moves the element 20 units to the right, and this is what
-                        // makes the scenery scroll.
-                        self.pos = new Vector2(self.pos.x + 20f, self.pos.y);
-                        Vector2 vector2 = self.pos + self.scene.sceneOrigo - self.scene.RoomToWorldPos(camPos);
-                        vector2.x += hDisplace - 8f;
-                        // Once the projected x passes 1600, the element is placed back so that it
-                        // projects to x = -100, which makes it re-enter from the left.
-                        if (((vector2 - self.scene.convergencePoint) / self.depth + self.scene.convergencePoint).x > num)
-                        {
-                            Vector2 vector3 = (new Vector2(-100f, 0f) - self.scene.convergencePoint) * self.depth + self.scene.convergencePoint;
-                            vector3.x -= hDisplace - 8f;
-                            Vector2 vector4 = vector3 - self.scene.sceneOrigo + self.scene.RoomToWorldPos(camPos);
-                            self.pos.x = vector4.x;
-                        }
-                        return orig(self, camPos, hDisplace);
+                        Vector2 vector3 = (new Vector2(-100f, 0f) - self.scene.convergencePoint) * self.depth + self.scene.convergencePoint;
+                        vector3.x -= hDisplace - 8f;
+                        Vector2 vector4 = vector3 - self.scene.sceneOrigo + self.scene.RoomToWorldPos(camPos);
+                        self.pos.x = vector4.x;
                     }
-                    // In other rooms the wind direction goes back to -1 when MSC is active and to
-                    // 1 otherwise.
-                    Shader.SetGlobalFloat("_windDir", ModManager.MSC ? -1f : 1f);
                     return orig(self, camPos, hDisplace);
+                }
+                // In other rooms the wind direction goes back to -1 when MSC is active and to
+                // 1 otherwise.
+                Shader.SetGlobalFloat("_windDir", ModManager.MSC ? -1f : 1f);
+                return orig(self, camPos, hDisplace);
             }
             catch (Exception ex)
             {
