@@ -24,20 +24,18 @@ namespace MoArenas.arenas
                 if (self.room.abstractRoom.name == "trainline")
                 {
                     Shader.SetGlobalFloat("_windDir", 1f);
-                    float num = 1600f;
                     // Each draw moves the element 20 units to the right, and this is what
                     // makes the scenery scroll.
                     self.pos = new Vector2(self.pos.x + 20f, self.pos.y);
-                    Vector2 vector2 = self.pos + self.scene.sceneOrigo - self.scene.RoomToWorldPos(camPos);
-                    vector2.x += hDisplace - 8f;
+                    Vector2 screenPos = self.pos + self.scene.sceneOrigo - self.scene.RoomToWorldPos(camPos);
+                    screenPos.x += hDisplace - 8f;
                     // Once the projected x passes 1600, the element is placed back so that it
                     // projects to x = -100, which makes it re-enter from the left.
-                    if (((vector2 - self.scene.convergencePoint) / self.depth + self.scene.convergencePoint).x > num)
+                    if (((screenPos - self.scene.convergencePoint) / self.depth + self.scene.convergencePoint).x > 1600f)
                     {
-                        Vector2 vector3 = (new Vector2(-100f, 0f) - self.scene.convergencePoint) * self.depth + self.scene.convergencePoint;
-                        vector3.x -= hDisplace - 8f;
-                        Vector2 vector4 = vector3 - self.scene.sceneOrigo + self.scene.RoomToWorldPos(camPos);
-                        self.pos.x = vector4.x;
+                        Vector2 wrappedScreenPos = (new Vector2(-100f, 0f) - self.scene.convergencePoint) * self.depth + self.scene.convergencePoint;
+                        wrappedScreenPos.x -= hDisplace - 8f;
+                        self.pos.x = (wrappedScreenPos - self.scene.sceneOrigo + self.scene.RoomToWorldPos(camPos)).x;
                     }
                     return orig(self, camPos, hDisplace);
                 }
